@@ -1,0 +1,12 @@
+/// <summary>
+/// Enemy states in the Portuguese naming; Player uses EnemyState instead.
+/// </summary>
+public enum EstadoDoInimigo
+{
+    Patrulhando,
+    Perseguindo,
+    /// <summary>
+    /// Same three states as EnemyState, minus Stunned.
+    /// </summary>
+    Investigando
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows stamina in the gauge image and drives the Tired animation flag.
+/// </summary>
+public class stamina_manager : MonoBehaviour
+{
+    Image gauge;
+    Animator animator;
+    Jogador player;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        gauge = GetComponent<Image> ();
+        animator = GetComponentInParent<Animator> ();
+        player = FindObjectOfType<Jogador> ();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Assumes stamina runs from 0 to 100: a value of 50 fills 0.5.
+        gauge.fillAmount = player.GetStamina()/100;
+        animator.SetBool("Tired", player.GetTiredness());
+    }
+}
