@@ -55,7 +55,7 @@ public class Camera1 : MonoBehaviour
     void LateUpdate()
     {
         //Inicia coroutine de transição para jogador posicionar (Cena incial)
-        if((estadoDoJogo.ObterEstadoDoJogo() == EstadoDoJogo.Preparando) && iniciando)
+        if((estadoDoJogo.ObterEstadoDoJogo() == EstadoDoJogo.Cena) && iniciando)
         {
             // iniciando is cleared inside Cena, so the intro coroutine starts only once.
             StartCoroutine(Cena());
@@ -140,7 +140,7 @@ public class Camera1 : MonoBehaviour
     //Coroutine para Cena Inicial
     IEnumerator Cena()
     {
-        //Enquanto processo de "Preparando" estiver acontecendo
+        //Enquanto processo de "Cena" estiver acontecendo
         //Câmera está imóvel
         iniciando = false;
         float temporizador = 0;

@@ -1,5 +1,5 @@
 /// <summary>
-/// States read by Player.DeterminePlayerState.
+/// States read by Jogador.DeterminePlayerState.
 /// </summary>
 public enum EnemyState
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Enemy states in the Portuguese naming; Player uses EnemyState instead.
+/// Enemy states in the Portuguese naming; Jogador uses EnemyState instead.
 /// </summary>
 public enum EstadoDoInimigo
 {

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Drives movement, first-aid healing, pickups and the on-screen texts; every UI field, the
 /// animator and the enemies list must be assigned in the Inspector or Update throws every frame.
 /// </summary>
-public class Player : MonoBehaviour
+public class Jogador : MonoBehaviour
 {
     public float speed = 6f;                    // Velocidade normal do jogador
     public float gravity = -9.81f;              // Força da gravidade
@@ -25,6 +25,7 @@ public class Player : MonoBehaviour
     public float currentEnergy;                 // Energia atual
     public int currentFirstAids;               // Quantidade atual de kits de primeiros socorros
     private float firstAidUseTimer;             // Timer para usar o kit de primeiros socorros
+    private bool movendo;                       // Se o jogador se moveu neste quadro
 
     public TMP_Text healthText;                 // Texto da UI para o sistema de vida
     public TMP_Text energyText;                 // Texto da UI para o sistema de energia
@@ -32,7 +33,7 @@ public class Player : MonoBehaviour
     public TMP_Text playerStateText;            // Texto da UI para o estado do jogador
     public Image firstAidTimerWheel;            // Reloginho para determinar quem rápido o jogador deve usar o kit de primeiros socorros
 
-    public List<Enemy> enemies;                 // Lista de inimigos para determinar o estado do jogador
+    public List<Inimigo> enemies;               // Lista de inimigos para determinar o estado do jogador
     public Animator animator;                   // Player animator
 
     void Start()
@@ -90,6 +91,7 @@ public class Player : MonoBehaviour
         }
 
         // Same zero test as the rotation, so the walk animation and turning always agree.
+        movendo = move != Vector3.zero;
         animator.SetBool("isWalking", move != Vector3.zero);
     }
 
@@ -143,6 +145,36 @@ public class Player : MonoBehaviour
     {
         // L?gica para reduzir a energia do jogador ao correr
         currentEnergy = Mathf.Max(0, currentEnergy - amount); // Reduz a energia garantindo que n?o v? abaixo de zero
+    }
+
+    public bool Movendo()
+    {
+        return movendo;
+    }
+
+    public int GetCurrentLife()
+    {
+        return currentHearts;
+    }
+
+    public float GetStamina()
+    {
+        return currentEnergy;
+    }
+
+    public bool GetTiredness()
+    {
+        return currentEnergy <= 0;
+    }
+
+    public EstadoAtual ObterEstado()
+    {
+        switch (DeterminePlayerState())
+        {
+            case "Alerta": return EstadoAtual.Visto;
+            case "Procurado": return EstadoAtual.Procurado;
+            default: return EstadoAtual.Escondido;
+        }
     }
 
     public void ReplenishEnergy()
@@ -220,7 +252,7 @@ public class Player : MonoBehaviour
         bool looking = false;
 
         // Verifica o estado dos inimigos na cena
-        foreach (Enemy enemy in enemies)
+        foreach (Inimigo enemy in enemies)
         {
              EnemyState state = enemy.GetCurrentState();
             if (state == EnemyState.Chasing)
