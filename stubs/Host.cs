@@ -121,13 +121,9 @@ namespace UnityEngine
             overlaps = now;
         }
 
+        // The scripts destroy whole objects only.
         static void Remove(Object target)
         {
-            if (target is Component component)
-            {
-                component.gameObject.components.Remove(component);
-                return;
-            }
             GameObject gameObject = (GameObject)target;
             for (int i = gameObject.transform.childCount - 1; i >= 0; i--)
             {
