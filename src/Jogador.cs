@@ -75,10 +75,11 @@ public class Jogador : MonoBehaviour
 
         // Adiciona gravidade ao jogador
         velocity.y += gravity * Time.deltaTime; // Aplica a gravidade ao componente Y da velocidade
-        
-        // Velocity.y is never reset, so it keeps growing more negative while grounded; it has no
-        // upper bound in this code.
         controller.Move(velocity * Time.deltaTime); // Move o jogador com base na velocidade ajustada
+        if (controller.isGrounded && velocity.y < 0)
+        {
+            velocity.y = 0f; // No chão a queda acumulada é zerada
+        }
 
 
         // Vira o jogador na dire??o em que ele est? se movendo
@@ -96,8 +97,8 @@ public class Jogador : MonoBehaviour
     }
 
     /// <summary>
-    /// Holding the button fills the timer. It is not reset after a heal, so holding past
-    /// useFirstAidTime tries to heal on every later frame until the button is released.
+    /// Holding the button fills the timer; each kit used starts it again, so one kit is used per
+    /// useFirstAidTime held.
     /// </summary>
     void HandleFirstAid()
     {
@@ -191,6 +192,7 @@ public class Jogador : MonoBehaviour
             // Guarded by currentHearts < maxHearts, so a kit is never spent at full health.
             currentHearts += 1; // Recupera um cora??o
             currentFirstAids -= 1; // Reduz um kit de primeiros socorros
+            firstAidUseTimer = 0f; // Cada kit pede um novo tempo segurando o botão
         }
     }
 

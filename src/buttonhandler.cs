@@ -44,8 +44,7 @@ public class buttonhandler : MonoBehaviour
             {
                 StartCoroutine(ExitGame());
             }
-
-            if (Input.GetButton("Confirmar"))
+            else if (Input.GetButton("Confirmar"))
             {
                 StartCoroutine(TryAgain());
             }

@@ -123,6 +123,7 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
         public float height = 2f;
+        public bool isGrounded { get; private set; }
         internal override Vector3 Center => transform.position + new Vector3(0f, height / 2f, 0f);
         internal override Vector3 Size => new Vector3(radius * 2f, height, radius * 2f);
 
@@ -131,6 +132,7 @@ namespace UnityEngine
         {
             Vector3 p = transform.position + motion;
             transform.position = new Vector3(p.x, Math.Max(0f, p.y), p.z);
+            isGrounded = p.y <= 0f;
         }
     }
 

@@ -39,13 +39,13 @@ public class JobTests
         Iniciar("fase1");
         Jogador jogador = Um<Jogador>();
         jogador.currentHearts = 3;
-        jogador.currentFirstAids = 1;
+        jogador.currentFirstAids = 2;
         Program.Passo("60,UpButton");
         Assert.Equal(0.5f, Achar<Image>("Roda de Cura").fillAmount, 2);
         Assert.Equal(3, jogador.currentHearts);
-        Program.Passo("61,UpButton");
+        Program.Passo("62,UpButton");
         Assert.Equal(4, jogador.currentHearts);
-        Assert.Equal(0, jogador.currentFirstAids);
+        Assert.Equal(1, jogador.currentFirstAids);
     }
 
     [Fact]
