@@ -30,7 +30,7 @@ public class Credits : MonoBehaviour
         for (int i = 0; i < texts.Count; i++) {
              // Label i gets the time for level i, so texts must be ordered by level; "000" pads to
              // three digits, e.g. 7 becomes "007s".
-             texts[i].text += $"{scoreManager.GetScoreManager(i):000}s";
+             texts[i].text += $"{scoreManager.GetLevelScore(i):000}s";
         }
         
         finalFinal.text += $"{scoreManager.GetFinalScore():000}s";

@@ -33,7 +33,7 @@ public class ScoreManager : MonoBehaviour
         tempos[fases.IndexOf(fase)] += Time.deltaTime;
     }
 
-    public float GetScoreManager(int fase)
+    public float GetLevelScore(int fase)
     {
         return fase < tempos.Count ? tempos[fase] : 0f;
     }
