@@ -19,7 +19,7 @@ public class Jogador : MonoBehaviour
     /// </summary>
     public float useFirstAidTime = 2f;          // Tempo necessário para usar o kit de primeiros socorros
 
-    private CharacterController controller;     // Refer?ncia ao componente CharacterController
+    private CharacterController controller;     // Referência ao componente CharacterController
     private Vector3 velocity;                   // Vetor de velocidade atual do jogador
     public int currentHearts;                  // Quantidade atual de corações
     public float currentEnergy;                 // Energia atual
@@ -49,7 +49,7 @@ public class Jogador : MonoBehaviour
     void Update()
     {
         HandleMovement(); // Controle do movimento do jogador
-        HandleFirstAid(); // L?gica para usar o kit de primeiros socorros
+        HandleFirstAid(); // Lógica para usar o kit de primeiros socorros
         UpdateUI(); // Atualiza a interface do jogador
     }
 
@@ -60,7 +60,7 @@ public class Jogador : MonoBehaviour
         // Recebe input do jogador para o eixo vertical (W/S ou setas para cima/baixo)
         float vertical = Input.GetAxis("Vertical");
 
-        // Calcula a dire??o do movimento com base nos inputs
+        // Calcula a direção do movimento com base nos inputs
         Vector3 move = new Vector3(horizontal, 0f, vertical);
         // Evita que o movimento na diagonal seja mais rápido
         if (move.magnitude > 1f)
@@ -82,12 +82,12 @@ public class Jogador : MonoBehaviour
         }
 
 
-        // Vira o jogador na dire??o em que ele est? se movendo
+        // Vira o jogador na direção em que ele está se movendo
         if (move != Vector3.zero)
         {
-            // Define a rota??o do jogador com base na dire??o do movimento
+            // Define a rotação do jogador com base na direção do movimento
             Quaternion targetRotation = Quaternion.LookRotation(move);
-            // Suaviza a rota??o em dire??o ao movimento
+            // Suaviza a rotação em direção ao movimento
             transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 10f);
         }
 
@@ -102,7 +102,7 @@ public class Jogador : MonoBehaviour
     /// </summary>
     void HandleFirstAid()
     {
-        // Verifica se o jogador est? segurando o bot?o espec?fico para usar o kit de primeiros socorros
+        // Verifica se o jogador está segurando o botão específico para usar o kit de primeiros socorros
         if (Input.GetButton("UpButton"))
         {
             firstAidUseTimer += Time.deltaTime; // Incrementa o timer com base no tempo passado
@@ -116,7 +116,7 @@ public class Jogador : MonoBehaviour
         else
         {
             // Releasing early loses all progress; there is no partial credit.
-            firstAidUseTimer = 0f; // Reseta o timer se o bot?o n?o estiver sendo pressionado
+            firstAidUseTimer = 0f; // Reseta o timer se o botão não estiver sendo pressionado
         }
 
         // Atualiza o preenchimento do temporizador do kit de primeiros socorros
@@ -128,10 +128,10 @@ public class Jogador : MonoBehaviour
     /// </summary>
     public void TakeDamage()
     {
-        // L?gica para reduzir a quantidade de cora??es do jogador ao ser pego
+        // Lógica para reduzir a quantidade de corações do jogador ao ser pego
         if (currentHearts > 0)
         {
-            currentHearts -= 1; // Reduz a quantidade de cora??es
+            currentHearts -= 1; // Reduz a quantidade de corações
             if (currentHearts == 0)
             {
                 Debug.Log("Game Over");
@@ -144,8 +144,8 @@ public class Jogador : MonoBehaviour
     /// </summary>
     public void UseEnergy(float amount)
     {
-        // L?gica para reduzir a energia do jogador ao correr
-        currentEnergy = Mathf.Max(0, currentEnergy - amount); // Reduz a energia garantindo que n?o v? abaixo de zero
+        // Lógica para reduzir a energia do jogador ao correr
+        currentEnergy = Mathf.Max(0, currentEnergy - amount); // Reduz a energia garantindo que não vá abaixo de zero
     }
 
     public bool Movendo()
@@ -180,17 +180,17 @@ public class Jogador : MonoBehaviour
 
     public void ReplenishEnergy()
     {
-        // L?gica para recuperar a energia do jogador se estiver em campo seguro
+        // Lógica para recuperar a energia do jogador se estiver em campo seguro
         currentEnergy = maxEnergy;
     }
 
     public void UseFirstAid()
     {
-        // L?gica para usar o kit de primeiros socorros e recuperar as cora??es
+        // Lógica para usar o kit de primeiros socorros e recuperar as corações
         if (currentFirstAids > 0 && currentHearts < maxHearts)
         {
             // Guarded by currentHearts < maxHearts, so a kit is never spent at full health.
-            currentHearts += 1; // Recupera um cora??o
+            currentHearts += 1; // Recupera um coração
             currentFirstAids -= 1; // Reduz um kit de primeiros socorros
             firstAidUseTimer = 0f; // Cada kit pede um novo tempo segurando o botão
         }
@@ -198,7 +198,7 @@ public class Jogador : MonoBehaviour
 
     public void CollectFirstAid()
     {
-        // L?gica para pegar kits de primeiros socorros no mapa
+        // Lógica para pegar kits de primeiros socorros no mapa
         if (currentFirstAids < maxFirstAids)
         {
             // At the cap the kit is not counted, but OnTriggerEnter still destroys the pickup.
@@ -208,8 +208,8 @@ public class Jogador : MonoBehaviour
 
     public void CollectBattery()
     {
-        // L?gica para recuperar energia completamente ao pegar uma bateria no mapa
-        ReplenishEnergy(); // Chama o m?todo para recuperar a energia
+        // Lógica para recuperar energia completamente ao pegar uma bateria no mapa
+        ReplenishEnergy(); // Chama o método para recuperar a energia
     }
 
     /// <summary>
@@ -221,12 +221,12 @@ public class Jogador : MonoBehaviour
         if (other.CompareTag("Battery"))
         {
             CollectBattery(); // Coleta a bateria e recupera a energia
-            Destroy(other.gameObject); // Destroi a bateria ap?s a coleta
+            Destroy(other.gameObject); // Destroi a bateria após a coleta
         }
         else if (other.CompareTag("FirstAid"))
         {
             CollectFirstAid(); // Coleta um kit de primeiros socorros
-            Destroy(other.gameObject); // Destroi o kit de primeiros socorros ap?s a coleta
+            Destroy(other.gameObject); // Destroi o kit de primeiros socorros após a coleta
         }
         else if (other.CompareTag("SafeZone"))
         {
@@ -261,11 +261,11 @@ public class Jogador : MonoBehaviour
             {
                 detected = true;
                 // Leaving early is safe, because nothing else can outrank Chasing.
-                break; // Se algum inimigo est? perseguindo, o jogador deve ver "Alerta"
+                break; // Se algum inimigo está perseguindo, o jogador deve ver "Alerta"
             }
             else if (state == EnemyState.Investigating)
             {
-                looking = true; // Se algum inimigo est? investigando
+                looking = true; // Se algum inimigo está investigando
             }
         }
 
@@ -275,8 +275,8 @@ public class Jogador : MonoBehaviour
         }
         if (looking)
         {
-            return "Procurado"; // Se o jogador est? sendo investigado
+            return "Procurado"; // Se o jogador está sendo investigado
         }
-        return "Escondido"; // Estado padr?o quando o jogador n?o foi detectado nem est? sendo procurado
+        return "Escondido"; // Estado padrão quando o jogador não foi detectado nem está sendo procurado
     }
 }
