@@ -21,8 +21,8 @@ public class stamina_manager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Assumes stamina runs from 0 to 100: a value of 50 fills 0.5.
-        gauge.fillAmount = player.GetStamina()/100;
+        // Half of the player's maximum energy fills 0.5.
+        gauge.fillAmount = player.GetStamina()/player.maxEnergy;
         animator.SetBool("Tired", player.GetTiredness());
     }
 }
