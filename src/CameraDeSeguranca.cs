@@ -30,8 +30,8 @@ public class CameraDeSeguranca : MonoBehaviour
 
         boneco = jogador.GetComponent<Transform>();
         // The child index layout is required: child 3 is the pivot and its child 1 is the eye.
-        pivo = transform.GetChild(3).GetComponent<Transform>();
-        olho = transform.GetChild(3).GetChild(1).GetComponent<Transform>();
+        pivo = transform.GetChild(3);
+        olho = transform.GetChild(3).GetChild(1);
         sounds = GetComponents<AudioSource>();
         // Needs two AudioSources in order: rotation sound first, alarm second.
         som = sounds[0];

@@ -21,7 +21,7 @@ public class Porta : MonoBehaviour
         audios = GetComponents<AudioSource>();
         jogador = FindObjectOfType<Jogador>();
         colisor = GetComponent<BoxCollider>();
-        posicionamento = transform.GetChild(0).GetComponent<Transform>();       
+        posicionamento = transform.GetChild(0);       
         // The AudioSource order on the object matters: index 1 opens and index 0 closes. It needs
         // at least two.
         portaAbrindo = audios[1];

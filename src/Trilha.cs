@@ -27,7 +27,7 @@ public class Trilha : MonoBehaviour
         // Later checks run after this one and win, so in Cena, FimDeJogo and Sucesso musica2
         // always ends up off.
         if(estado.ObterEstadoDoJogo() != EstadoDoJogo.Iniciando)
-            musica2.enabled = (jogador.ObterEstado() == EstadoAtual.Escondido) ? false : true;
+            musica2.enabled = jogador.ObterEstado() != EstadoAtual.Escondido;
 
         if(estado.ObterEstadoDoJogo() == EstadoDoJogo.Cena)
             musica2.enabled = false;
