@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static JobTests;
+using static FeatureTests;
 
-// The rules that the jobs rest on.
+// The rules that the features rest on.
 public class RuleTests
 {
     [Fact]

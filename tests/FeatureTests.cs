@@ -8,8 +8,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job, through the example's scenes, driven by its input steps.
-public class JobTests
+// One test a feature, through the example's scenes, driven by its input steps.
+public class FeatureTests
 {
     internal static T Achar<T>(string nome) => GameObject.Find(nome).GetComponent<T>();
     internal static T Um<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
